@@ -1,0 +1,2 @@
+// MonoDevelop's default namespace: five files import it and use nothing from it.
+namespace AssemblyCSharp { }
