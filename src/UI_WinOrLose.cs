@@ -59,7 +59,7 @@ public class UI_WinOrLose : MonoBehaviour {
 		GetComponent<Canvas>().enabled = true;
 		txt_Title.GetComponent<Text>().text = "Time Out";
 		txt_Title.GetComponent<Text>().color = Color.red;
-		txt_TimeTotal.GetComponent<Text>().text = Mathf.FloorToInt(GameData.SecondsThisRound - GameData.SecondsPassed).ToString();
+		txt_TimeTotal.GetComponent<Text>().text = Mathf.FloorToInt(GameData2.SecondsThisRound - GameData2.SecondsPassed).ToString();
 		StartCoroutine(BoardRefresh());
 	}
 
@@ -74,7 +74,7 @@ public class UI_WinOrLose : MonoBehaviour {
 	{
 		GetComponentInChildren<Canvas>().enabled = true;
 		// Time
-		txt_TimeTotal.GetComponent<Text>().text = Mathf.FloorToInt(GameData.SecondsThisRound - GameData.SecondsPassed).ToString();
+		txt_TimeTotal.GetComponent<Text>().text = Mathf.FloorToInt(GameData2.SecondsThisRound - GameData2.SecondsPassed).ToString();
 		SoundManager.instance.PlaySingle(clip);
 		// Coins
 		int coinsCurrent = 0;
@@ -137,7 +137,7 @@ public class UI_WinOrLose : MonoBehaviour {
 		coinsCurrent += coinsByStars;
 
 		// Time counting
-		int secondsLeft = (int)(GameData.SecondsThisRound - GameData.SecondsPassed);
+		int secondsLeft = (int)(GameData2.SecondsThisRound - GameData2.SecondsPassed);
 		// Each yield waits at least one frame, so the frame rate, not the 0.002s step, sets the
 		// countdown speed.
 		for(int i = secondsLeft; i >= 0; i--)
@@ -189,7 +189,7 @@ public class UI_WinOrLose : MonoBehaviour {
 	public int CaculateCoinsByTime()
 	{
 		int toReturn = 0;
-		float percentage = GameData.SecondsPassed / GameData.SecondsThisRound;
+		float percentage = GameData2.SecondsPassed / GameData2.SecondsThisRound;
 		if(percentage < 0.5f){toReturn = 4;}
 		else if(percentage >= 0.5f && percentage < 0.6f){toReturn = 3;}
 		else if(percentage >= 0.6f && percentage < 0.8f){toReturn = 2;}
