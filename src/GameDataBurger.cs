@@ -135,9 +135,6 @@ public class GameDataBurger : MonoBehaviour
 	///三明治牛肉
 	public static string GetBeefSandwichPlayed()
 	{
-		
-		PlayerPrefs.SetString("BeefSandwich","n");
-		
 		string Played = PlayerPrefs.GetString("BeefSandwich","y");
 		return Played;
 	}
