@@ -36,7 +36,7 @@ public class MovingObject : MonoBehaviour {
 		// "Enter" is broadcast to every listener, so any target overlap marks every MovingObject
 		// as collided.
 		NotificationCenter.DefaultCenter().AddObserver(this, "Enter");
-		NotificationCenter.DefaultCenter().AddObserver(this, "Levea");
+		NotificationCenter.DefaultCenter().AddObserver(this, "Leave");
 	}
 
 	void Enter()
@@ -44,7 +44,7 @@ public class MovingObject : MonoBehaviour {
 		isCollided = true;
 	}
 
-	void Levea()
+	void Leave()
 	{
 		isCollided = false;
 	}

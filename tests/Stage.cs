@@ -43,6 +43,32 @@ public abstract class Stage : IDisposable
 		Host.Frame();
 	}
 
+	/// <summary>The score popup prefabs ("AddScore", "AddScore2") that the kitchens load from Resources.</summary>
+	protected static void ScorePopups()
+	{
+		GameObject popup = Host.Prefab("AddScore");
+		popup.AddComponent<SpriteRenderer>();
+		popup.AddComponent<Rigidbody2D>();
+		Host.Add<AddScore>(popup, a => a.SpriteNumber = new[] { new Sprite(), new Sprite(), new Sprite() });
+		Host.Resource("AddScore", popup);
+		GameObject popup2 = Host.Prefab("AddScore2");
+		popup2.AddComponent<Rigidbody2D>();
+		TextMesh text = popup2.AddComponent<TextMesh>();
+		Host.Add<AddScore2>(popup2, a => a.text1 = text);
+		Host.Resource("AddScore2", popup2);
+	}
+
+	/// <summary>An object with a child particle system, as the effects hold theirs.</summary>
+	protected static GameObject Particles(string name)
+	{
+		GameObject go = new GameObject(name);
+		GameObject child = new GameObject(name + "Particles");
+		child.transform.parent = go.transform;
+		child.AddComponent<ParticleSystem>().isPlaying = true;
+		child.AddComponent<Renderer>();
+		return go;
+	}
+
 	protected object Sql(string sql)
 	{
 		using (var connection = new SqliteConnection("URI=file:" + Path.Combine(folder, "Game.db")))
