@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Slides a hot-pot plate or sauce in to EnterPos, then announces it can be dragged. On
-/// EnterExit_Exit it slides back to where it came from.
+/// EnterExit_Exit it slides back to where it came from and is removed.
 /// </summary>
 public class EnterExit : MonoBehaviour {
 
@@ -22,18 +22,22 @@ public class EnterExit : MonoBehaviour {
 	/// </summary>
 	public void EnterExit_Enter () {
 		startPos = gameObject.transform.position;
-		StartCoroutine(MoveTo(EnterPos, EnterFinishMethodName));
+		StartCoroutine(MoveTo(EnterPos, false));
 	}
 
 	void EnterExit_Exit () {
-		StartCoroutine(MoveTo(startPos, string.Empty));
+		StartCoroutine(MoveTo(startPos, true));
 	}
 
-	IEnumerator MoveTo (Vector3 destPos, string methodName) {
+	IEnumerator MoveTo (Vector3 destPos, bool exit) {
 		while (gameObject.transform.position != destPos) {
 			gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, destPos, Speed * Time.deltaTime);
 			yield return null;
 		}
-		NotificationCenter.DefaultCenter().PostNotification(this, methodName);
+		if (exit) {
+			Destroy(gameObject);
+		} else {
+			NotificationCenter.DefaultCenter().PostNotification(this, EnterFinishMethodName);
+		}
 	}
 }

@@ -120,7 +120,7 @@ public class charactorEat : MonoBehaviour {
         // Posted after the second dish and again after every later one.
         if (sushiCount >= 2)
         {
-            NotificationCenter.DefaultCenter().PostNotification(this, "DumplingRestaurantManager_Reward");
+            NotificationCenter.DefaultCenter().PostNotification(this, "HotPotManager_Reward");
         }
 	}
 	IEnumerator tasteGood()
