@@ -56,7 +56,7 @@ public class KaoYaReadyToHit : MonoBehaviour {
 			.AddObserver (this, "KaoYaReadyToHit_ReadyToHit");
 	}
 
-	public void SpringRollHit_ReadyToHit()
+	public void KaoYaReadyToHit_ReadyToHit()
 	{
 		if (GameData2.IsTips) {
 			NotificationCenter.DefaultCenter ()

@@ -1,12 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// Relays brush contact as Brush_Enter and Brush_Leave, but only for colliders whose name contains
-/// whoTouchMe.
+/// Relays brush contact as SauseBrush_Enter and SauseBrush_Leave, but only for colliders whose name
+/// contains whoTouchMe.
 /// </summary>
 public class RoastDuck : MonoBehaviour {
 
 	public string whoTouchMe = "BrushPoint";
+	void Awake()
+	{
+		NotificationCenter.DefaultCenter().AddObserver(this, "StaticObject_RereshWhoTouchMe");
+	}
+
 	// Use this for initialization
 	void Start () {
 	
@@ -28,7 +33,7 @@ public class RoastDuck : MonoBehaviour {
 
 		if (other.gameObject.name.Contains (whoTouchMe)) {
 			NotificationCenter.DefaultCenter ()
-				.PostNotification (this, "Brush_Enter");
+				.PostNotification (this, "SauseBrush_Enter");
 			
 		}
 	}
@@ -38,7 +43,7 @@ public class RoastDuck : MonoBehaviour {
 
 		if (other.gameObject.name.Contains (whoTouchMe)) {
 			NotificationCenter.DefaultCenter ()
-				.PostNotification (this, "Brush_Leave");
+				.PostNotification (this, "SauseBrush_Leave");
 			
 		}
 	}

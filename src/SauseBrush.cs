@@ -22,7 +22,7 @@ public class SauseBrush : MonoBehaviour
 	public GameObject ParticleDestroy;
 	public AudioClip ClipOk;
 
-	public string NextMethod = "KaoYaStageManager_Next";
+	public string NextMethod = "StoveManager_Next";
 	public float SoundPlayInterval = 3f;
 	private float soundPlayTiem = 1f;
 		

@@ -27,6 +27,9 @@ namespace UnityEngine
 		public static bool QuitRequested;
 		public static int FrameCount;
 
+		/// <summary>The live objects of that name, for a host that counts what a scene spawned.</summary>
+		public static GameObject[] Named(string name) { return Live().Where(g => g.name == name).ToArray(); }
+
 		internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed).ToList(); }
 
 		public static void Reset()
@@ -35,7 +38,7 @@ namespace UnityEngine
 			objects.Clear(); coroutines.Clear(); destroys.Clear(); resources.Clear(); sceneBuilders.Clear();
 			LoadedScenes.Clear(); AndroidCalls.Clear();
 			pendingScene = null; QuitRequested = false; FrameCount = 0;
-			Time.timeScale = 1f; Time.deltaTime = 0f;
+			Time.timeScale = 1f; Time.deltaTime = 0f; Screen.width = 1280;
 			PlayerPrefs.values.Clear();
 			Input.Clear(); Input.mousePosition = Vector3.zero; Input.axes.Clear();
 			Random.generator = new System.Random(1);

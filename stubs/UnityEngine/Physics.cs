@@ -120,12 +120,18 @@ namespace UnityEngine
 			contacts.UnionWith(now);
 		}
 
+		// The collider's object gets the message, and so does the object of the rigid body it is
+		// attached to (the nearest one in its parents), as in Unity.
 		static void Send(Collider2D to, Collider2D other, string message)
 		{
 			if (to.destroyed || to.gameObject.destroyed) return;
 			object arg = message == "OnCollisionEnter2D" ? (object)new Collision2D { other = other } : other;
-			foreach (MonoBehaviour b in to.gameObject.components.OfType<MonoBehaviour>().ToList())
-				if (!b.destroyed) Host.Call(b, message, arg);
+			Rigidbody2D body = to.GetComponentInParent<Rigidbody2D>();
+			var targets = new List<GameObject> { to.gameObject };
+			if (body != null && body.gameObject != to.gameObject) targets.Add(body.gameObject);
+			foreach (GameObject target in targets)
+				foreach (MonoBehaviour b in target.components.OfType<MonoBehaviour>().ToList())
+					if (!b.destroyed) Host.Call(b, message, arg);
 		}
 	}
 }
