@@ -34,6 +34,7 @@ public class AddPizzaManager : MonoBehaviour
     {
         //检测下一个组件是否可以产生
         NotificationCenter.DefaultCenter().AddObserver(this, "AddPizzaManager_CreateNext");
+        NotificationCenter.DefaultCenter().AddObserver(this, "AddPizzaManager_EnableCircle");
     }
 
     /// <summary>
