@@ -183,25 +183,25 @@ public class GameDataPizza : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Grades StabTimes / StabTrailTimes in 0.1 bands above 0.6. For example, 0.85 scores 4, and
-	/// 0.6 or below scores 1.
+	/// Grades StabTimes / StabTrailTimes in 0.1 bands above 0.6, each holding its upper bound. For
+	/// example, a perfect 1.0 scores 5, 0.85 and 0.9 score 4, and 0.6 or below scores 1.
 	/// </summary>
 	public static void CaculateBBQStep1Score()
 	{
 		float stabRate = (float)StabTimes/(float)StabTrailTimes;
-		if(stabRate > 0.9f && stabRate < 1f)
+		if(stabRate > 0.9f && stabRate <= 1f)
 		{
 			PizzaStep1Score = 5;
 		}
-		else if(stabRate >0.8f && stabRate <0.9f)
+		else if(stabRate >0.8f && stabRate <=0.9f)
 		{
 			PizzaStep1Score = 4;
 		}
-		else if(stabRate >0.7f && stabRate <0.8f)
+		else if(stabRate >0.7f && stabRate <=0.8f)
 		{
 			PizzaStep1Score = 3;
 		}
-		else if(stabRate >0.6f && stabRate <0.7f)
+		else if(stabRate >0.6f && stabRate <=0.7f)
 		{
 			PizzaStep1Score = 2;
 		}

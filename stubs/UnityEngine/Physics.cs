@@ -101,6 +101,14 @@ namespace UnityEngine
 					if (all[i].gameObject != all[j].gameObject && all[i].Overlaps(all[j]))
 						now.Add(new KeyValuePair<Collider2D, Collider2D>(all[i], all[j]));
 
+			// Contacts that ended are reported before new ones, so an object moving from one
+			// trigger to the next leaves the first before it enters the second.
+			foreach (var pair in contacts.Where(p => !now.Contains(p)).ToList())
+			{
+				if (!(pair.Key.isTrigger || pair.Value.isTrigger)) continue;
+				Send(pair.Key, pair.Value, "OnTriggerExit2D");
+				Send(pair.Value, pair.Key, "OnTriggerExit2D");
+			}
 			foreach (var pair in now)
 			{
 				bool trigger = pair.Key.isTrigger || pair.Value.isTrigger;
@@ -109,12 +117,6 @@ namespace UnityEngine
 				if (message == null) continue;
 				Send(pair.Key, pair.Value, message);
 				Send(pair.Value, pair.Key, message);
-			}
-			foreach (var pair in contacts.Where(p => !now.Contains(p)).ToList())
-			{
-				if (!(pair.Key.isTrigger || pair.Value.isTrigger)) continue;
-				Send(pair.Key, pair.Value, "OnTriggerExit2D");
-				Send(pair.Value, pair.Key, "OnTriggerExit2D");
 			}
 			contacts.Clear();
 			contacts.UnionWith(now);
