@@ -120,7 +120,7 @@ public class KetchupBottle : MonoBehaviour {
             {
                 dur += Time.deltaTime;
                 currentScaleX= Mathf.Lerp(currentScaleX, targetScaleX, dur / time);
-                currentScaleY = Mathf.Lerp(currentScaleX, targetScaleY, dur / time);
+                currentScaleY = Mathf.Lerp(currentScaleY, targetScaleY, dur / time);
                 this.gameObject.transform.localScale = new Vector3(currentScaleX, currentScaleY, originalScaleZ);
                 yield return null;
             }
