@@ -84,7 +84,12 @@ public class BurgerTests : Stage
 			k.ParticleDestroy = Host.Prefab("Puff"); k.IsMoveIntoScenes = false; k.DestPos = new Vector3(4, 0, 0); k.HasStartAnimation = true;
 		});
 		GameDataBurger.CurrentRestaurantIndex = 2;
-		Host.Run(0.6f);
+		// The bottle squashes: wider and lower, never taller.
+		for (int i = 0; i < 12; i++)
+		{
+			Host.Frame(0.05f);
+			Assert.True(ketchup.transform.localScale.y <= 1f);
+		}
 		Assert.Equal(1.2f, ketchup.transform.localScale.x, 1);
 		Assert.Equal(0.8f, ketchup.transform.localScale.y, 1);
 		Host.Run(0.7f);
