@@ -33,6 +33,7 @@ public class restaurantCharactorCreator : MonoBehaviour
 
 	void CreateanAnimal()
 	{
+		currentAnimal = Instantiate(animalToCreate[GameDataPizza.CurrentCharactorIndex]);
 		currentAnimal.GetComponent<Animator>().SetTrigger("WantaTable");
 	}
     /// <summary>
@@ -53,11 +54,13 @@ public class restaurantCharactorCreator : MonoBehaviour
 
 		Vector3 pos = GameObject.Find(tableName).transform.FindChild("chairRight").position;
 		Vector3 newPos = new Vector3(pos.x, pos.y + 0.7f, pos.z);
+		Instantiate(animalSittingToCreate[GameDataPizza.CurrentCharactorIndex], newPos, Quaternion.identity);
 	}
 
 	IEnumerator Spawn()
 	{
 		if (currentAnimal != null) {Destroy(currentAnimal);}
+		currentWalking = Instantiate(walkingToCreate[GameDataPizza.CurrentCharactorIndex]);
 		// Negating the x scale flips the walker to face the other way.
 		var scale = currentWalking.transform.localScale;
         scale.x *= -1;
