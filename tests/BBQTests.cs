@@ -3,22 +3,6 @@ using Xunit;
 
 public class BBQTests : Stage
 {
-	static GameObject Tagged(string name, Vector3 at, bool prefab)
-	{
-		GameObject go = prefab ? Host.Prefab(name) : new GameObject(name);
-		go.tag = "Ingrediant";
-		go.transform.position = at;
-		go.AddComponent<BoxCollider2D>();
-		return go;
-	}
-
-	static GameObject SpriteObject(string name)
-	{
-		GameObject go = new GameObject(name);
-		go.AddComponent<SpriteRenderer>();
-		return go;
-	}
-
 	[Fact]
 	public void CuttingEndsInTheStabScene()
 	{
@@ -125,15 +109,6 @@ public class BBQTests : Stage
 		if (name == "BBQStick1") Host.Add<BBQStick1Ingrediant>(stick, s => { s.SpriteIngrediants1 = sprites; s.StickIngrediantsOld = olds; s.StickIngrediantsNew = news; s.TimeInterval = 0.2f; });
 		else Host.Add<BBQStick2Ingrediant>(stick, s => { s.SpriteIngrediants1 = sprites; s.StickIngrediantsOld = olds; s.StickIngrediantsNew = news; s.TimeInterval = 0.2f; });
 		return stick;
-	}
-
-	void Drag(GameObject item, params Vector3[] path)
-	{
-		Vector3 at = item.transform.position;
-		Host.MouseDown(Screen(at));
-		Host.MouseMove(Screen(at));
-		foreach (Vector3 p in path) Host.MouseMove(Screen(p));
-		Host.MouseUp(Screen(path[path.Length - 1]));
 	}
 
 	[Fact]

@@ -4,30 +4,11 @@ using Xunit;
 
 public class BurgerTests : Stage
 {
-	static GameObject Tagged(string name, Vector3 at, bool prefab = false)
-	{
-		GameObject go = prefab ? Host.Prefab(name) : new GameObject(name);
-		go.tag = "Ingrediant";
-		go.transform.position = at;
-		go.AddComponent<BoxCollider2D>();
-		go.AddComponent<SpriteRenderer>();
-		return go;
-	}
-
 	static Sprite[] Sprites(int count)
 	{
 		var sprites = new Sprite[count];
 		for (int i = 0; i < count; i++) sprites[i] = new Sprite();
 		return sprites;
-	}
-
-	void Drag(GameObject item, params Vector3[] path)
-	{
-		Vector3 at = item.transform.position;
-		Host.MouseDown(Screen(at));
-		Host.MouseMove(Screen(at));
-		foreach (Vector3 p in path) Host.MouseMove(Screen(p));
-		Host.MouseUp(Screen(path[path.Length - 1]));
 	}
 
 	[Fact]
@@ -40,7 +21,7 @@ public class BurgerTests : Stage
 		tomato.AddComponent<SpriteRenderer>();
 		var cuts = Sprites(3);
 		Host.Add<TomatoCut>(tomato, t => t.Sprites = cuts);
-		GameObject knife = Tagged("Knife", new Vector3(6, 4, 0));
+		GameObject knife = Tagged("Knife", new Vector3(6, 4, 0), false);
 		var slices = new GameObject[4];
 		for (int i = 0; i < 4; i++) slices[i] = Host.Prefab("Slice" + i);
 		var poses = new[] { new Vector3(-1, 2, 0), new Vector3(0, 2, 0), new Vector3(1, 2, 0) };
@@ -74,7 +55,7 @@ public class BurgerTests : Stage
 		new GameObject("BunPoint").transform.position = Vector3.zero;
 		GameObject finish = new GameObject("KetchupFinish");
 		finish.AddComponent<SpriteRenderer>().enabled = false;
-		GameObject ketchup = Tagged("Ketchup", new Vector3(4, 0, 0));
+		GameObject ketchup = Tagged("Ketchup", new Vector3(4, 0, 0), false);
 		ketchup.AddComponent<PolygonCollider2D>();
 		GameObject nozzle = new GameObject("Nozzle");
 		nozzle.transform.parent = ketchup.transform;
@@ -131,12 +112,12 @@ public class BurgerTests : Stage
 		button.AddComponent<SpriteRenderer>();
 		var stove = Host.Add<StoveButton>(button, s => { s.SpriteOn = new Sprite(); s.SpriteOff = new Sprite(); s.Particle = Host.Prefab("Sparks"); s.NextScene = "KitchenBurgerReady"; });
 
-		GameObject bottle = Tagged("OilBottle", new Vector3(-5, 0, 0));
+		GameObject bottle = Tagged("OilBottle", new Vector3(-5, 0, 0), false);
 		bottle.AddComponent<Animator>();
 		GameObject pour = new GameObject("Pour");
 		pour.AddComponent<ParticleSystem>();
 		Host.Add<OilBottle>(bottle, o => { o.destPos = new Vector3(0.5f, 0.5f, 0); o.ParticlePour = pour; o.AfterRotateMethodName = "Pan_AddOil"; o.WaitForSeconds = 2f; });
-		GameObject patty = Tagged("BeefRaw", new Vector3(-5, -3, 0));
+		GameObject patty = Tagged("BeefRaw", new Vector3(-5, -3, 0), false);
 		var cooked = Sprites(4);
 		Host.Add<MoveCookingFood>(patty, m => m.destPos = Vector3.zero);
 		Host.Add<CookingFood>(patty, c => c.Sprites = cooked);

@@ -8,13 +8,6 @@ public class HotPotTests : Stage
 	floatingDialog dialog;
 	GameObject customer;
 
-	static GameObject SpriteObject(string name)
-	{
-		GameObject go = new GameObject(name);
-		go.AddComponent<SpriteRenderer>();
-		return go;
-	}
-
 	static GameObject EnteringPrefab(string name, Vector3 enterPos)
 	{
 		GameObject go = Host.Prefab(name);

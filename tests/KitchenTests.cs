@@ -4,13 +4,6 @@ using Xunit;
 
 public class KitchenTests : Stage
 {
-	static GameObject Sprite(string name, bool enabled = true)
-	{
-		GameObject go = new GameObject(name);
-		go.AddComponent<SpriteRenderer>().enabled = enabled;
-		return go;
-	}
-
 	static MovingObject Mover(string name, Vector3 at, Vector3 dest, string method, bool enabled = true)
 	{
 		GameObject go = Box(name, at, "Ingrediant");
@@ -38,15 +31,15 @@ public class KitchenTests : Stage
 	public void FillingPrepDragBlendAndNext()
 	{
 		GameData2.IsTips = true;
-		GameObject dragTips = Sprite("DragTips", false);
+		GameObject dragTips = SpriteObject("DragTips", false);
 		dragTips.AddComponent<DragTips>();
 		GameObject target = Box("Blender", Vector3.zero);
 		target.GetComponent<BoxCollider2D>().isTrigger = true;
 		target.AddComponent<StaticObject>();
 		GameObject bowl = new GameObject("BlenderBowlScallion");
-		GameObject[] layers = { Sprite("Layer1", false), Sprite("Layer2", false), Sprite("Layer3", false) };
+		GameObject[] layers = { SpriteObject("Layer1", false), SpriteObject("Layer2", false), SpriteObject("Layer3", false) };
 		Host.Add<BlenderBowl>(bowl, b => { b.IngrediantInBowl1 = layers[0]; b.IngrediantInBowl2 = layers[1]; b.IngrediantInBowl3 = layers[2]; });
-		GameObject vegetable = Sprite("Scallion");
+		GameObject vegetable = SpriteObject("Scallion");
 		Host.Add<Vegetable>(vegetable, v => { v.vegetableName = "Scallion"; v.sprSteps = new[] { new Sprite(), new Sprite() }; });
 		GameObject outlet = Particles("Outlet");
 		outlet.AddComponent<ParticleSystem>();
@@ -80,13 +73,13 @@ public class KitchenTests : Stage
 		target.GetComponent<BoxCollider2D>().isTrigger = true;
 		StaticObject staticObject = target.AddComponent<StaticObject>();
 		new GameObject("Destroyer").AddComponent<Destroyer>();
-		GameObject sause = Sprite("SauseOnMeet");
-		var meat = Host.Add<MeetAddIngrediant>(new GameObject("MeetAddIngrediant"), m => { m.PowderOnMeet = Sprite("PowderOnMeet"); m.SauseOnMeet = sause; m.SaltBottleName = "SaltBottle"; m.SauseBottleName = "SoySaurceBottle"; });
+		GameObject sause = SpriteObject("SauseOnMeet");
+		var meat = Host.Add<MeetAddIngrediant>(new GameObject("MeetAddIngrediant"), m => { m.PowderOnMeet = SpriteObject("PowderOnMeet"); m.SauseOnMeet = sause; m.SaltBottleName = "SaltBottle"; m.SauseBottleName = "SoySaurceBottle"; });
 		Mover("SaltBottle", new Vector3(-4, 0, 0), new Vector3(0, 3, 0), "");
 		MovingObject soy = Mover("SoySaurceBottle", new Vector3(-4, -3, 0), new Vector3(0, -0.3f, 0), "MeetAddIngrediant_StartAdd", false);
 		Host.Add<PickleManager>(new GameObject("PickleManager"), p => { p.strSaltBottle = "SaltBottle"; p.strSauseBottle = "SoySaurceBottle"; });
-		GameObject clickTips = Sprite("ClickTips", false);
-		Host.Add<ClickTips>(clickTips, c => c.dragTips = Sprite("DragTips"));
+		GameObject clickTips = SpriteObject("ClickTips", false);
+		Host.Add<ClickTips>(clickTips, c => c.dragTips = SpriteObject("DragTips"));
 		Host.Frame();
 
 		// Dragged over the target and off it again: released away from it, the bottle goes home.

@@ -4,15 +4,6 @@ using Xunit;
 
 public class PizzaTests : Stage
 {
-	static GameObject Tagged(string name, Vector3 at, bool prefab = true)
-	{
-		GameObject go = prefab ? Host.Prefab(name) : new GameObject(name);
-		go.tag = "Ingrediant";
-		go.transform.position = at;
-		go.AddComponent<BoxCollider2D>();
-		return go;
-	}
-
 	static GameObject Hearts()
 	{
 		GameObject hearts = new GameObject("UI_Heart");
@@ -28,11 +19,11 @@ public class PizzaTests : Stage
 	{
 		GameDataPizza.FlavorID = 3;
 		new GameObject("PizzaReset").AddComponent<PizzaReset>();
-		GameObject tomato = Tagged("Tomato", Vector3.zero);
+		GameObject tomato = Tagged("Tomato", Vector3.zero, true);
 		Host.Add<PeelManager>(tomato, p => { p.DestroyName = "Tomato"; p.PeelTips = Host.Prefab("PeelTips"); });
 		GameObject knife = Host.Prefab("TomatoKnife");
 		Host.Add<PizzaCutManager>(new GameObject("PizzaCutManager"), c => {
-			c.Flavor1GOS = new[] { null, tomato, Tagged("Cheese", Vector3.zero) }; c.Flavor1Knife = new[] { null, knife, null };
+			c.Flavor1GOS = new[] { null, tomato, Tagged("Cheese", Vector3.zero, true) }; c.Flavor1Knife = new[] { null, knife, null };
 			c.ParticleFinish = Host.Prefab("Finish");
 		});
 		Host.Run(1.1f);
@@ -56,11 +47,7 @@ public class PizzaTests : Stage
 
 	void Drop(GameObject item, Vector3 to)
 	{
-		Vector3 from = item.transform.position;
-		Host.MouseDown(Screen(from));
-		Host.MouseMove(Screen(from));
-		Host.MouseMove(Screen(to));
-		Host.MouseUp(Screen(to));
+		Drag(item, to);
 		Host.Frame();
 	}
 
@@ -86,7 +73,7 @@ public class PizzaTests : Stage
 		GameObject bottle = Host.Prefab("SprayBottle");
 		bottle.transform.position = new Vector3(5, 0, 0);
 		Host.Add<EnterAnimation>(bottle, e => e.DestPos = new Vector3(5, 0, 0));
-		GameObject spray = Tagged("Spray", Vector3.zero);
+		GameObject spray = Tagged("Spray", Vector3.zero, true);
 		spray.transform.parent = bottle.transform;
 		spray.transform.localPosition = Vector3.zero;
 		spray.AddComponent<Spray>();
@@ -111,7 +98,7 @@ public class PizzaTests : Stage
 			toppings[step] = Host.Prefab("Topping" + step);
 			for (int t = 0; t < 3; t++)
 			{
-				GameObject item = Tagged("Item" + step + t, new Vector3(-6 + t * 1.5f, 3, 0));
+				GameObject item = Tagged("Item" + step + t, new Vector3(-6 + t * 1.5f, 3, 0), true);
 				item.transform.parent = toppings[step].transform;
 				int s = step;
 				Host.Add<IngrediantDrag>(item, d => { d.TargetPointNameParent = "Targets" + s; d.IsTargetFood = true; });

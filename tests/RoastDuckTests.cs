@@ -3,13 +3,6 @@ using Xunit;
 
 public class RoastDuckTests : Stage
 {
-	static GameObject SpriteObject(string name, bool enabled = true)
-	{
-		GameObject go = new GameObject(name);
-		go.AddComponent<SpriteRenderer>().enabled = enabled;
-		return go;
-	}
-
 	static GameObject Trigger(string name, Vector3 at)
 	{
 		GameObject go = Box(name, at);

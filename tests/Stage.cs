@@ -89,6 +89,34 @@ public abstract class Stage : IDisposable
 		return go;
 	}
 
+	/// <summary>A draggable ingredient: tagged "Ingrediant", with a box collider and a sprite.</summary>
+	protected static GameObject Tagged(string name, Vector3 at, bool prefab)
+	{
+		GameObject go = prefab ? Host.Prefab(name) : new GameObject(name);
+		go.tag = "Ingrediant";
+		go.transform.position = at;
+		go.AddComponent<BoxCollider2D>();
+		go.AddComponent<SpriteRenderer>();
+		return go;
+	}
+
+	protected static GameObject SpriteObject(string name, bool enabled = true)
+	{
+		GameObject go = new GameObject(name);
+		go.AddComponent<SpriteRenderer>().enabled = enabled;
+		return go;
+	}
+
+	/// <summary>Presses on the item, moves the mouse along the path a frame a point, and releases.</summary>
+	protected void Drag(GameObject item, params Vector3[] path)
+	{
+		Vector3 at = item.transform.position;
+		Host.MouseDown(Screen(at));
+		Host.MouseMove(Screen(at));
+		foreach (Vector3 p in path) Host.MouseMove(Screen(p));
+		Host.MouseUp(Screen(path[path.Length - 1]));
+	}
+
 	/// <summary>A canvas child, as the UI objects hold theirs.</summary>
 	protected static Canvas CanvasOf(GameObject go, bool enabled = false)
 	{
