@@ -42,7 +42,6 @@ namespace UnityEngine
 	{
 		internal Collider2D other;
 		public GameObject gameObject { get { return other.gameObject; } }
-		public Collider2D collider { get { return other; } }
 	}
 
 	public struct RaycastHit2D
