@@ -117,8 +117,8 @@ public class charactorEat : MonoBehaviour {
             item.GetComponent<MovingObject3>().enabled = true;
         }
 
-        // Posted after the second dish and again after every later one.
-        if (sushiCount >= 2)
+        // Posted after every dish; the hot pot serves one.
+        if (sushiCount >= 1)
         {
             NotificationCenter.DefaultCenter().PostNotification(this, "HotPotManager_Reward");
         }

@@ -151,8 +151,7 @@ public class HotPotTests : Stage
 		Assert.Null(GameObject.Find(order.FoodEatable));
 		Assert.Contains("eat", customer.GetComponent<Animator>().triggers);
 
-		// The customer's second dish ends in the reward.
-		customer.SendMessage("afterEat");
+		// The customer's clips end the one dish in the reward.
 		customer.SendMessage("afterEat");
 		customer.SendMessage("afterExpression");
 		Host.Run(3.5f);
