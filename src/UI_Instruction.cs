@@ -26,6 +26,8 @@ public class UI_Instruction : MonoBehaviour {
 		// the scene change.
 		GameDataPizza.FlavorID = FlavorID;
 		SoundManager.instance.PlaySingle (ClipButton);
+		// The menu button froze the scene; the next one runs at normal time.
+		Time.timeScale = 1f;
 		SceneManager.LoadScene(nextSceneName);
 	}
 

@@ -55,6 +55,8 @@ public class UI_Menu : MonoBehaviour {
 
 	public void ChooseRestaurant(int index) {
 
+		// The menu button froze the scene; the next one runs at normal time.
+		Time.timeScale = 1f;
 		// Any index other than 1 picks flavour 2 and NextScene2.
 		if(index == 1) {
 			GameDataBurger.FlavorID = 1;

@@ -110,16 +110,21 @@ public class MenuTests : Stage
 		sandwiches.ChooseRestaurant(2);
 		Assert.Equal(2, GameDataBurger.FlavorID);
 		Assert.True(steakSandwich.GetComponentInChildren<Canvas>().enabled);
-		burgers.ChooseRestaurant(1);
-		Assert.Equal(1, GameDataBurger.FlavorID);
 
+		// The menu button froze the restaurant; the kitchen started from the menu runs.
 		GameObject instructionObject = Panel("UI_Instruction", true);
 		var instruction = Host.Add<UI_Instruction>(instructionObject, i => { i.UI_Menu = pizzaMenu; i.FlavorID = 3; });
 		instruction.Close_UI_Intruction();
 		Assert.True(pizzaMenu.GetComponentInChildren<Canvas>().enabled);
 		Assert.False(instructionObject.GetComponentInChildren<Canvas>().enabled);
+		Assert.Equal(0f, Time.timeScale);
 		instruction.NextScene("KitchenCutPizza");
-		Assert.Equal(new[] { "KitchenCutBeefBurger", "KitchenCutPizza" }, Host.LoadedScenes);
+		Assert.Equal(1f, Time.timeScale);
+		common.showMenu();
+		burgers.ChooseRestaurant(1);
+		Assert.Equal(1, GameDataBurger.FlavorID);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(new[] { "KitchenCutPizza", "KitchenCutBeefBurger" }, Host.LoadedScenes);
 	}
 
 	[Fact]
