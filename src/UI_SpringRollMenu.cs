@@ -38,13 +38,14 @@ public class UI_SpringRollMenu : MonoBehaviour {
         bool isLock = GameData.CheckLock(orderID);
 
         if(!isLock) {
-            // Only order, restaurant, stage, progress and fill index are reset here; other
-            // GameData fields keep their values into the kitchen.
+            // Only order, restaurant, stage, progress, fill index and the countdown's clock are
+            // reset here; other GameData fields keep their values into the kitchen.
             GameData.CurrentOrderID = orderID;
             GameData.RestaurantIndex = 0;
             GameData.CurrentStageIndex = 1;
             GameData.CurrentProgressIndex = 0;
             GameData.FillIndex = 1;
+            GameData2.SecondsPassed = 0;
 			// start level
             SceneManager.LoadScene("SpringRollKitchen");
 

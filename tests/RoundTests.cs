@@ -52,6 +52,14 @@ public class RoundTests : Stage
 		replay.Replay();
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(new[] { "BaoZiKitchen" }, Host.LoadedScenes);
+
+		// A spring-roll order after that round starts the countdown from 0.
+		Seed();
+		GameObject order = With<Image>("Order_1");
+		var roll = Host.Add<UI_SpringRollMenu>(new GameObject("SpringRoll"), m => { m.GoOrder1 = order; m.GoOrder2 = With<Image>("Order_2"); m.GoOrder3 = With<Image>("Order_3"); m.GoLabel = With<Text>("Coins"); });
+		Host.Frame();
+		roll.OnClick(order);
+		Assert.Equal(0f, GameData2.SecondsPassed);
 	}
 
 	[Fact]
