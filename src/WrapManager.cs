@@ -49,6 +49,9 @@ public class WrapManager : MonoBehaviour
 		NotificationCenter.DefaultCenter ().AddObserver(this, "WrapManager_WrapFinish");
 		//这里的一定要处理好
 		GameData2.PieceNumber = 3;
+		GameData2.Piece1Distance = 0;
+		GameData2.Piece2Distance = 0;
+		GameData2.TotalDistance = 0;
 	}
 
 	IEnumerator FirstStep()

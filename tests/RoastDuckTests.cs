@@ -153,7 +153,6 @@ public class RoastDuckTests : Stage
 	{
 		ScorePopups();
 		GameData2.IsTips = true;
-		GameData2.TotalDistance = 0;
 		GameObject sauce = Host.Prefab("Sauce");
 		sauce.transform.position = new Vector3(-5, -3, 0);
 		sauce.AddComponent<BoxCollider2D>().isTrigger = true;
@@ -164,8 +163,11 @@ public class RoastDuckTests : Stage
 		GameObject sauceOn = Host.Prefab("SauceOnWrapper");
 		sauceOn.AddComponent<SpriteRenderer>().enabled = false;
 		sauceOn.transform.parent = wrapper.transform;
+		// The sticks land on the wrapper's centre, 0.6 and 0.4 from where their fillings show.
 		GameObject[] onWrapper = { Host.Prefab("CucumberOnWrapper"), Host.Prefab("RoastOnWrapper") };
 		foreach (GameObject o in onWrapper) { o.AddComponent<SpriteRenderer>().enabled = false; o.transform.parent = wrapper.transform; }
+		onWrapper[0].transform.localPosition = new Vector3(0.6f, 0, 0);
+		onWrapper[1].transform.localPosition = new Vector3(0, 0.4f, 0);
 		Host.Add<WrapperStatic>(wrapper, w => w.SauceOnWrapper = sauceOn);
 		Host.Add<WrapperIngrediant>(wrapper, w => { w.IngrediantsOnWrapper = onWrapper; w.enabled = false; });
 
@@ -226,16 +228,23 @@ public class RoastDuckTests : Stage
 		Assert.True(GameObject.Find("RoastOnWrapper").GetComponent<SpriteRenderer>().enabled);
 		Host.Run(1.7f);
 
-		// The roll's tip, then four taps squash it, score piece 3 and finish the wrap.
+		// The roll's tip, then four taps squash it, score piece 3 from the sticks' average distance
+		// (1.0 over four, 0.25, the third band) and finish the wrap.
 		GameObject rolled = GameObject.Find("KaoYa2").GetComponent<KaoYaReadyToHit>().Wrapper;
 		NotificationCenter.DefaultCenter().PostNotification(null, "KaoYaReadyToHit_ReadyToHit");
 		Assert.True(tips.GetComponent<SpriteRenderer>().enabled);
 		Assert.Equal(2f, tips.transform.position.y);
-		for (int i = 0; i < 4; i++) { Host.Click(Screen(new Vector3(0, 2, 0))); Host.Run(0.4f); }
-		Assert.Null(GameObject.Find("KaoYa2"));
+		for (int i = 0; i < 3; i++) { Host.Click(Screen(new Vector3(0, 2, 0))); Host.Run(0.4f); }
 		Assert.Same(rollSprites[3], rolled.GetComponent<SpriteRenderer>().sprite);
-		Assert.Equal(0, GameData2.Piece3Score);
+		Host.Click(Screen(new Vector3(0, 2, 0)));
+		Host.Run(0.4f);
+		Assert.Null(GameObject.Find("KaoYa2"));
+		Assert.Equal(3, GameData2.Piece3Score);
 		Host.Run(4.6f);
 		Assert.True(next.GetComponentInChildren<Canvas>().enabled);
+
+		// The next wrap round starts from zero distances.
+		new GameObject("WrapManager").AddComponent<WrapManager>();
+		Assert.Equal(0f, GameData2.TotalDistance);
 	}
 }
