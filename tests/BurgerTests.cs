@@ -43,8 +43,9 @@ public class BurgerTests : Stage
 			Assert.Same(cuts[i], tomato.GetComponent<SpriteRenderer>().sprite);
 		}
 		Assert.NotNull(GameObject.Find("Slice3"));
-		Host.Run(1.5f);
+		Host.Run(0.5f);
 		Assert.Equal(new Vector3(6, 4, 0), knife.transform.position);
+		Host.Run(1f);
 		Assert.Equal(new[] { "KitchenCookBurger" }, Host.LoadedScenes);
 	}
 

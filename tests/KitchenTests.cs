@@ -115,6 +115,31 @@ public class KitchenTests : Stage
 		return go;
 	}
 
+	/// <summary>A blend step's prefabs as the step lists name them: the bowl, the blender (the drop
+	/// target) and the vegetable dragged into it, all flung away when the step ends.</summary>
+	static void BlendStep(string vegetable)
+	{
+		GameObject bowl = IngrediantPrefab("BlenderBowl" + vegetable);
+		bowl.transform.position = new Vector3(3, -3, 0);
+		var layers = new GameObject[3];
+		for (int i = 0; i < 3; i++) { layers[i] = Host.Prefab("Layer" + i); layers[i].AddComponent<SpriteRenderer>(); layers[i].transform.parent = bowl.transform; }
+		Host.Add<BlenderBowl>(bowl, b => { b.IngrediantInBowl1 = layers[0]; b.IngrediantInBowl2 = layers[1]; b.IngrediantInBowl3 = layers[2]; });
+		GameObject blender = IngrediantPrefab("Blender" + vegetable);
+		blender.AddComponent<BoxCollider2D>().isTrigger = true;
+		blender.AddComponent<StaticObject>();
+		GameObject outlet = Host.Prefab("Outlet");
+		outlet.AddComponent<ParticleSystem>();
+		outlet.AddComponent<Renderer>();
+		outlet.transform.parent = blender.transform;
+		Host.Add<BlenderVegetable>(blender, b => { b.particleOutlet = outlet; b.vegetableName = vegetable; b.bowlName = bowl.name; b.MethodName = "SM_LoadNextStage"; });
+		GameObject item = IngrediantPrefab(vegetable);
+		item.transform.position = new Vector3(-4, 0, 0);
+		item.AddComponent<BoxCollider2D>();
+		item.AddComponent<SpriteRenderer>();
+		Host.Add<Vegetable>(item, v => { v.vegetableName = vegetable; v.sprSteps = new[] { new Sprite(), new Sprite() }; });
+		Host.Add<MovingObject>(item, m => { m.originalPos = item.transform.position; m.destPos = new Vector3(0, 0.3f, 0); m.MethodName = "BlenderVegetable_StartBlend"; });
+	}
+
 	static GameObject CookButton<T>(GameObject parent) where T : Component, new()
 	{
 		GameObject go = Box("Button", new Vector3(5, -3, 0));
@@ -140,21 +165,25 @@ public class KitchenTests : Stage
 		ScorePopups();
 		GameData2.CurrentOrderID = 1;
 		GameData2.CurrentStageIndex = 1;
-		IngrediantPrefab("Scallion");
+		BlendStep("Scallion");
+		BlendStep("Pork");
 		Canvas next = NextPanel("BaoZiEat");
 		new GameObject("BaoZiStageManager").AddComponent<BaoZiStageManager>();
 		Host.Frame();
-		Assert.NotNull(GameObject.Find("BlenderBowlScallion"));
-		GameObject scallion = GameObject.Find("Scallion");
+		GameObject bowl = GameObject.Find("BlenderBowlScallion");
 
-		int[] spawned = { 5, 4, 3 };
-		foreach (int count in spawned)
-		{
-			NotificationCenter.DefaultCenter().PostNotification(null, "SM_LoadNextStage");
-			Host.Run(2.1f);
-			Assert.Equal(count, GameData2.CookingObjectList.Count);
-		}
-		Assert.True(scallion.transform.position.x > 50);
+		// Steps 1 and 3 end in the blend, steps 2 and 4 in their scripts' notification; each
+		// finished step advances the stage once, though the step-1 blender still listens.
+		Drag(new Vector3(-4, 0, 0), Vector3.zero);
+		Host.Run(6.6f);
+		Assert.Equal(2, GameData2.CurrentStageIndex);
+		Assert.Equal(5, GameData2.CookingObjectList.Count);
+		Assert.True(bowl.transform.position.x > 50);
+		NotificationCenter.DefaultCenter().PostNotification(null, "SM_LoadNextStage");
+		Host.Run(2.1f);
+		Drag(new Vector3(-4, 0, 0), Vector3.zero);
+		Host.Run(6.6f);
+		Assert.Equal(4, GameData2.CurrentStageIndex);
 		Assert.NotNull(GameObject.Find("PutTogetherBaoZiBowlOne"));
 		Assert.False(next.enabled);
 		NotificationCenter.DefaultCenter().PostNotification(null, "SM_LoadNextStage");

@@ -150,9 +150,10 @@ public class PizzaTests : Stage
 		Assert.Equal(5, GameDataPizza.PizzaStep1Score);
 		Assert.Equal(5, GameDataPizza.PizzaStep2Score);
 		Assert.True(hearts.GetComponentInChildren<Canvas>().enabled);
-		Host.Run(7.2f);
+		Host.Run(6.5f);
 		Assert.Equal(2, GameDataPizza.PizzaHeartStep);
 		Assert.Equal(1f, hearts.GetComponent<UI_Heart>().Heart1Content.GetComponent<Image>().fillAmount, 1);
+		Host.Run(0.7f);
 		Assert.Equal(new[] { "KitchenStovePizza" }, Host.LoadedScenes);
 	}
 

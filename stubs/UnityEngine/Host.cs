@@ -84,12 +84,12 @@ namespace UnityEngine
 			{
 				if (!Running(b) || b.started) continue;
 				b.started = true;
-				Call(b, "Start", null);
+				Message(b, "Start", null);
 			}
 			Physics2D.Step(Time.deltaTime);
-			foreach (MonoBehaviour b in Behaviours()) if (b.started && Running(b)) Call(b, "Update", null);
+			foreach (MonoBehaviour b in Behaviours()) if (b.started && Running(b)) Message(b, "Update", null);
 			Event.current.type = Input.held.Contains(KeyCode.Mouse0) && !Input.down.Contains(KeyCode.Mouse0) ? EventType.MouseDrag : EventType.Repaint;
-			foreach (MonoBehaviour b in Behaviours()) if (b.started && Running(b)) Call(b, "OnGUI", null);
+			foreach (MonoBehaviour b in Behaviours()) if (b.started && Running(b)) Message(b, "OnGUI", null);
 			foreach (Coroutine c in coroutines.ToList())
 			{
 				if (c.done || c.startFrame == FrameCount) continue;
@@ -118,7 +118,7 @@ namespace UnityEngine
 		{
 			string scene = pendingScene;
 			pendingScene = null;
-			foreach (GameObject g in Live()) if (!g.transform.Root().gameObject.keptOnLoad) Kill(g);
+			foreach (GameObject g in Live()) if (!g.destroyed && !g.transform.Root().gameObject.keptOnLoad) Kill(g);
 			objects.RemoveAll(g => g.destroyed);
 			Action builder;
 			if (sceneBuilders.TryGetValue(scene, out builder)) builder();
@@ -144,12 +144,12 @@ namespace UnityEngine
 			GameObject g = obj as GameObject;
 			if (g != null)
 			{
+				g.transform.parent = null;
 				foreach (Transform t in g.transform.Self().ToList())
 				{
 					t.gameObject.destroyed = true;
 					foreach (Component c in t.gameObject.components) c.destroyed = true;
 				}
-				g.transform.parent = null;
 				return;
 			}
 			if (obj is Component && !(obj is Transform))
@@ -183,6 +183,13 @@ namespace UnityEngine
 			if (result is IEnumerator && target is MonoBehaviour) Run((MonoBehaviour)target, (IEnumerator)result);
 		}
 
+		/// <summary>A message from the player loop or the physics: an exception is logged and ends only this call.</summary>
+		internal static void Message(Component target, string name, object value)
+		{
+			try { Call(target, name, value); }
+			catch (Exception e) { Debug.Log(e); }
+		}
+
 		internal static Coroutine Run(MonoBehaviour owner, IEnumerator routine)
 		{
 			var c = new Coroutine { owner = owner, routine = routine, startFrame = FrameCount };
@@ -193,7 +200,11 @@ namespace UnityEngine
 
 		static void Step(Coroutine c)
 		{
-			if (!c.routine.MoveNext()) { c.done = true; return; }
+			bool more;
+			// An exception is logged and ends only this coroutine.
+			try { more = c.routine.MoveNext(); }
+			catch (Exception e) { Debug.Log(e); more = false; }
+			if (!more) { c.done = true; return; }
 			WaitForSeconds wait = c.routine.Current as WaitForSeconds;
 			c.waitLeft = wait != null ? wait.seconds : 0f;
 		}

@@ -28,6 +28,12 @@ namespace UnityEngine
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
+		// A destroyed object still compares equal to null; using it throws, as in Unity.
+		internal void Alive()
+		{
+			if (destroyed) throw new MissingReferenceException("The " + GetType().Name + " '" + name + "' has been destroyed but is still being used.");
+		}
+
 		public static void Destroy(Object obj) { Host.DestroyLater(obj, 0f); }
 		public static void Destroy(Object obj, float delay) { Host.DestroyLater(obj, delay); }
 		public static void DontDestroyOnLoad(Object obj)
@@ -50,10 +56,11 @@ namespace UnityEngine
 		bool active = true;
 
 		public string tag = "Untagged";
-		public Transform transform { get; private set; }
+		readonly Transform self;
+		public Transform transform { get { Alive(); return self; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
-		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		public bool activeInHierarchy { get { return active && (self.parent == null || self.parent.gameObject.activeInHierarchy); } }
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
@@ -61,8 +68,8 @@ namespace UnityEngine
 		{
 			this.name = name;
 			this.live = live;
-			transform = new Transform();
-			Attach(transform);
+			self = new Transform();
+			Attach(self);
 			if (live) Host.objects.Add(this);
 		}
 
@@ -82,6 +89,7 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
+			Alive();
 			bool was = activeInHierarchy;
 			active = value;
 			if (!was && activeInHierarchy && live)
@@ -89,10 +97,11 @@ namespace UnityEngine
 					foreach (Component c in t.gameObject.components.ToList()) Host.Awaken(c);
 		}
 
-		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+		public T GetComponent<T>() { Alive(); return components.OfType<T>().FirstOrDefault(); }
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>()
 		{
+			Alive();
 			return transform.Self().Where(t => t.gameObject.activeInHierarchy)
 				.SelectMany(t => t.gameObject.components.OfType<T>()).ToArray();
 		}
@@ -109,6 +118,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value)
 		{
+			Alive();
 			if (!live || !activeInHierarchy) return;
 			foreach (Component c in components.ToList()) Host.Call(c, methodName, value);
 		}
@@ -127,20 +137,25 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
-		public Transform transform { get { return gameObject.transform; } }
+		public Transform transform { get { Alive(); return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
-		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
-		public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName, null); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value); }
+		public T GetComponent<T>() { Alive(); return gameObject.GetComponent<T>(); }
+		public T GetComponentInChildren<T>() { Alive(); return gameObject.GetComponentInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>() { Alive(); return gameObject.GetComponentsInChildren<T>(); }
+		public T GetComponentInParent<T>() { Alive(); return gameObject.GetComponentInParent<T>(); }
+		public void SendMessage(string methodName) { SendMessage(methodName, null); }
+		public void SendMessage(string methodName, object value) { Alive(); gameObject.SendMessage(methodName, value); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value); }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
+	}
 
 	public class Transform : Component
 	{

@@ -132,7 +132,7 @@ namespace UnityEngine
 			if (body != null && body.gameObject != to.gameObject) targets.Add(body.gameObject);
 			foreach (GameObject target in targets)
 				foreach (MonoBehaviour b in target.components.OfType<MonoBehaviour>().ToList())
-					if (!b.destroyed) Host.Call(b, message, arg);
+					if (!b.destroyed) Host.Message(b, message, arg);
 		}
 	}
 }
