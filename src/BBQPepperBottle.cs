@@ -69,26 +69,28 @@ public class BBQPepperBottle : MonoBehaviour
 
     /// <summary>
     /// Contact only counts for a stick at stage 4 that has not been seasoned yet. Other contacts
-    /// leave isCollided as it was.
+    /// leave isCollided and the target stick as they were.
     /// </summary>
     void BBQPepperBottle_Enter(Notification noti)
     {
         //看到烤肉串1，就加身上，看到烤肉串2，就加到烤肉串身上
-        this.whoDidITouch = (string)noti.data;
+        string touched = (string)noti.data;
 
-        if (whoDidITouch.Contains("BBQStick1")
+        if (touched.Contains("BBQStick1")
             && !isStick1Added
             && GameDataPizza.Stick1Stage == 4
             )
         {
             isCollided = true;
+            this.whoDidITouch = touched;
         }
-        else if (whoDidITouch.Contains("BBQStick2")
+        else if (touched.Contains("BBQStick2")
             && !isStick2Added
             && GameDataPizza.Stick2Stage == 4
             )
         {
             isCollided = true;
+            this.whoDidITouch = touched;
         }
 
     }

@@ -47,25 +47,27 @@ public class BBQSaltBottle : MonoBehaviour {
 
     private void BBQSaltBottle_Enter(Notification noti)
     {
-        whoDidITouch = (string)noti.data;
+        string touched = (string)noti.data;
 
         // A stick is at stage 6 right after it handled stage 5 and posted WoodenRack_EnableSalt,
-        // so a drop at any other stage is ignored.
-        if(whoDidITouch.Contains("BBQStick1")
+        // so a drop at any other stage is ignored. Only a waiting stick becomes the target.
+        if(touched.Contains("BBQStick1")
            && isStick1Added == false)
         {
             if(GameDataPizza.Stick1Stage == 6)
             {
                 isCollided = true;
+                whoDidITouch = touched;
             }
         }
 
-        else if (whoDidITouch.Contains("BBQStick2")
+        else if (touched.Contains("BBQStick2")
                  && isStick2Added == false)
         {
             if(GameDataPizza.Stick2Stage == 6)
             {
                 isCollided = true;
+                whoDidITouch = touched;
             }
         }
     }

@@ -97,7 +97,7 @@ public class BaiCaiEatable : MonoBehaviour
 
         ChilliSauce = GameObject.Find(ChilliSauceName);
 
-        Mouth = GameObject.Find("mouth");
+        Mouth = GameObject.Find(MouthName);
     }
 
     void Update()

@@ -109,6 +109,7 @@ public class ButtonBoil : MonoBehaviour
 		if (Input.GetMouseButtonDown(0))
         {
             RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+            whowasclicked = null;
             if (hit.collider != null)
             {
                 isMouseDown = true;

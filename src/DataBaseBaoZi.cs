@@ -20,6 +20,7 @@ public class DataBaseBaoZi : MonoBehaviour {
         if (!File.Exists(datapath))
         {
             WWW load = new WWW("jar:file://" + Application.dataPath + "!/assets/Game.db");
+            while (!load.isDone) { }
             File.WriteAllBytes(datapath, load.bytes);
 
 

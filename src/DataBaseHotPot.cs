@@ -21,6 +21,7 @@ public class DataBaseHotPot : MonoBehaviour {
         if (!File.Exists(datapath))
         {
             WWW load = new WWW("jar:file://" + Application.dataPath + "!/assets/Game.db");
+            while (!load.isDone) { }
             File.WriteAllBytes(datapath, load.bytes);
         }
         filepath = datapath;

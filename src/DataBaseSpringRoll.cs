@@ -19,6 +19,7 @@ public class DataBaseSpringRoll : MonoBehaviour {
         if (!File.Exists(datapath))
         {
             WWW load = new WWW("jar:file://" + Application.dataPath + "!/assets/Game.db");
+            while (!load.isDone) { }
             File.WriteAllBytes(datapath, load.bytes);
         }
         filepath = datapath;

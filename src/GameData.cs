@@ -215,6 +215,7 @@ public class GameData : MonoBehaviour {
 		if(!File.Exists(DBPath))
 		{
 			WWW loadDB = new WWW("jar:file://" + Application.dataPath + "!/assets/" + "Game.db");
+			while (!loadDB.isDone) { }
 			
 			File.WriteAllBytes(DBPath,loadDB.bytes);
 			
@@ -251,6 +252,7 @@ public class GameData : MonoBehaviour {
 		if(!File.Exists(DBPath))
 		{
 			WWW loadDB = new WWW("jar:file://" + Application.dataPath + "!/assets/" + "Game.db");
+			while (!loadDB.isDone) { }
 			
 			File.WriteAllBytes(DBPath,loadDB.bytes);
 			
@@ -289,6 +291,7 @@ public class GameData : MonoBehaviour {
 		if(!File.Exists(DBPath))
 		{
 			WWW loadDB = new WWW("jar:file://" + Application.dataPath + "!/assets/" + "Game.db");
+			while (!loadDB.isDone) { }
 			
 			File.WriteAllBytes(DBPath,loadDB.bytes);
 			

@@ -302,6 +302,7 @@ public class GameData2 : MonoBehaviour {
 		if(!File.Exists(DBPath))
 		{
 			WWW loadDB = new WWW("jar:file://" + Application.dataPath + "!/assets/" + "Game.db");
+			while (!loadDB.isDone) { }
 			
 			File.WriteAllBytes(DBPath,loadDB.bytes);
 			
@@ -328,7 +329,7 @@ public class GameData2 : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The table is always tb_baozi, and only the lock on orderID+1 is cleared. Stars stay
+	/// The table is always tb_jiaozi, and only the lock on orderID+1 is cleared. Stars stay
 	/// unchanged.
 	/// </summary>
 	public static void UpdateData(int orderID)
@@ -339,13 +340,14 @@ public class GameData2 : MonoBehaviour {
 		if(!File.Exists(DBPath))
 		{
 			WWW loadDB = new WWW("jar:file://" + Application.dataPath + "!/assets/" + "Game.db");
+			while (!loadDB.isDone) { }
 			
 			File.WriteAllBytes(DBPath,loadDB.bytes);
 			
 		}
 		DbAccess db =new DbAccess("URI=file:" + DBPath );
 		string tableName;
-		tableName = "tb_baozi";
+		tableName = "tb_jiaozi";
 		
 		
 		int targetOrderID = orderID+1;
@@ -365,6 +367,7 @@ public class GameData2 : MonoBehaviour {
 		if(!File.Exists(DBPath))
 		{
 			WWW loadDB = new WWW("jar:file://" + Application.dataPath + "!/assets/" + "Game.db");
+			while (!loadDB.isDone) { }
 			
 			File.WriteAllBytes(DBPath,loadDB.bytes);
 			
@@ -394,7 +397,7 @@ public class GameData2 : MonoBehaviour {
 	
 	/// <summary>
 	/// The gate is the static CurrentOrderID being below 3. The write goes through UpdateData, so
-	/// it lands in tb_baozi.
+	/// it lands in tb_jiaozi.
 	/// </summary>
 	public static void UnlockJiaoZiNextLevel( int OrderID, int Stars)
 	{
@@ -555,6 +558,7 @@ public class GameData2 : MonoBehaviour {
 		if(!File.Exists(DBPath))
 		{
 			WWW loadDB = new WWW("jar:file://" + Application.dataPath + "!/assets/" + "Game.db");
+			while (!loadDB.isDone) { }
 			
 			File.WriteAllBytes(DBPath,loadDB.bytes);
 			

@@ -99,6 +99,7 @@ public class GameDataPizza : MonoBehaviour
 				PizzaStep1Score = 0;
 			}
 			Step1Count = 0;
+			TotalPizzaDistance = 0;
 			Debug.Log("UpdateHeart1");
 			
 		}
@@ -144,6 +145,7 @@ public class GameDataPizza : MonoBehaviour
 			}
 			
 			Step2Count = 0;
+			RightFoodTime = 0;
 			Debug.Log("UpdateHeart2");
 		}
 	}

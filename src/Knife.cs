@@ -37,7 +37,7 @@ public class Knife : MonoBehaviour
 
 	void Start()
 	{
-		OriginalPos = gameObject.transform.position;
+		OriginalPos = gameObject.transform.localPosition;
 	}
 
 	void Update()

@@ -42,8 +42,8 @@ public class MicrowaveOven : MonoBehaviour {
         float SecondsSet = GameDataPizza.OvenSeconds;
         SoundManager.instance.PlaySingle2(ClipStoveWork);
 
-        // Each counted second turns the knob by StartRotation / OvenSeconds.
-        float degree = StartRotation - StartRotation / SecondsSet;
+        // Each counted second turns the knob by StartRotation / OvenSeconds, ending at zero.
+        float degree = StartRotation;
 
         while (SecondsSet > 0)
         {

@@ -132,11 +132,11 @@ public class OilBottle : MonoBehaviour {
    public void AfterRotate()
    {
    	  	SoundManager.instance.PlaySingle(ClipPour);
-       StartCoroutine(DelayOperation());
+       SoundManager.instance.StartCoroutine(DelayOperation());
        ParticlePour.GetComponent<ParticleSystem>().Play();
 
-       // Coroutines stop when this object is destroyed. DelayOperation therefore posts only if
-       // WaitForSeconds is below 2.5.
+       // DelayOperation runs on the SoundManager, so it still posts after this object is
+       // destroyed.
        Destroy(gameObject,2.5f);//2.5s  水壶要消失
 
    }

@@ -31,7 +31,7 @@ public class PizzaBase : MonoBehaviour
         }
         else
         {
-            gameObject.transform.position = DestPos;
+            gameObject.transform.localPosition = DestPos;
         }
 	    SoundManager.instance.PlaySingle(ClipClickTheDouph);
 	}

@@ -14,7 +14,7 @@ public class SauseBottle : MonoBehaviour
 
 	public Sprite DraggingBottleSprite;
 
-	Vector2 lastPos;
+	Vector3 lastPos;
 
 	public float DistanceBetween2Points = 0.5f; //滴油位置与油壶距离
 	public GameObject TargetPoint; // 要滴的油的位置

@@ -30,7 +30,7 @@ public class SauseBrush : MonoBehaviour
 	private GameObject OilSpot;
 		
 	private Vector3 originalPos;
-	private Vector2 lastPos;
+	private Vector3 lastPos;
 		
 	private int spotCount;
 	private float distance;

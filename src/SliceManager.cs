@@ -52,7 +52,7 @@ public class SliceManager : MonoBehaviour
 	/// Threshold for one frame's pointer movement, in pixels; on a 1080-pixel-wide screen that is
 	/// 86.4.
 	/// </summary>
-	private float fingerActionSensitivity = Screen.width * 0.08f;
+	private float fingerActionSensitivity;
 	
 	private float fingerDistance;
 	
@@ -80,6 +80,7 @@ public class SliceManager : MonoBehaviour
 	void Start ()
 	{
 		GameData2.PieceNumber = 2;
+		fingerActionSensitivity = Screen.width * 0.08f;
 		fingerBeginX = 0;
 				fingerBeginY = 0;
 				fingerCurrentX = 0;

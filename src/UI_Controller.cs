@@ -36,6 +36,7 @@ public class UI_Controller : MonoBehaviour
 			btnBack.GetComponent<Button>().enabled = true;
 			btnBack.GetComponent<Image>().enabled = true;
 
+			StopAllCoroutines();
 			StartCoroutine(goToPosition(Camera.main.transform.position.x, cameraPosX[currentIndex], 0.5f));
 		}
 	}
@@ -49,6 +50,7 @@ public class UI_Controller : MonoBehaviour
 			btnForword.GetComponent<Button>().enabled = true;
 			btnForword.GetComponent<Image>().enabled = true;
 
+			StopAllCoroutines();
 			StartCoroutine(goToPosition(Camera.main.transform.position.x, cameraPosX[currentIndex], 0.5f));
 		}
 	}

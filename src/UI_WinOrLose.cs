@@ -96,7 +96,7 @@ public class UI_WinOrLose : MonoBehaviour {
 			// mid-count.
 			GameData.UnlockNextLevel(GameData.RestaurantIndex, GameData.CurrentOrderID, GameData.StarsTotal);
 		}
-		else
+		else if (win)
 		{
 			txt_Title.GetComponent<Text>().text = "Lose";
 			txt_Title.GetComponent<Text>().color = Color.red;

@@ -154,11 +154,15 @@ public class BBQTests : Stage
 		Assert.Equal(4, GameDataPizza.Stick1Stage);
 		Assert.Equal(4, GameDataPizza.Stick2Stage);
 
+		// The salt bottle is wide enough to touch both sticks: over the waiting second stick it
+		// also touches the salted first one, and still salts the second.
+		bottles[1].GetComponent<BoxCollider2D>().size = new Vector2(5, 1);
 		foreach (GameObject bottle in bottles)
 		{
 			foreach (Vector3 stick in new[] { one, two })
 			{
-				Drag(bottle, stick);
+				if (bottle == bottles[1] && stick == two) Drag(bottle, two, new Vector3(0.5f, 0, 0));
+				else Drag(bottle, stick);
 				Host.Frame();
 				Assert.Contains("BottleRotate", bottle.GetComponent<Animator>().triggers);
 				bottle.SendMessage("AfterRotate");

@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using Mono.Data.Sqlite;
 using UnityEngine;
 using Xunit;
 
@@ -18,6 +20,24 @@ public class BootTests : Stage
 		Assert.Equal(3L, Sql("select count(*) from tb_jiaozi"));
 		Assert.Equal(3L, Sql("select count(*) from tb_springroll"));
 		Assert.Equal(14L, Sql("select count(*) from tb_hotpot"));
+	}
+
+	[Fact]
+	public void FirstBootCopiesThePackagedGameDb()
+	{
+		// The Game.db that the build ships under assets/.
+		Directory.CreateDirectory(Path.Combine(folder, "assets"));
+		using (var shipped = new SqliteConnection("URI=file:" + Path.Combine(folder, "assets", "Game.db")))
+		{
+			shipped.Open();
+			var command = shipped.CreateCommand();
+			command.CommandText = "create table tb_shipped (ID INTEGER); insert into tb_shipped values(1)";
+			command.ExecuteNonQuery();
+		}
+		Seed();
+
+		Assert.Equal(1L, Sql("select count(*) from tb_shipped"));
+		Assert.Equal(3L, Sql("select count(*) from tb_baozi"));
 	}
 
 	[Fact]

@@ -117,7 +117,7 @@ public class BurgerTests : Stage
 		bottle.AddComponent<Animator>();
 		GameObject pour = new GameObject("Pour");
 		pour.AddComponent<ParticleSystem>();
-		Host.Add<OilBottle>(bottle, o => { o.destPos = new Vector3(0.5f, 0.5f, 0); o.ParticlePour = pour; o.AfterRotateMethodName = "Pan_AddOil"; o.WaitForSeconds = 2f; });
+		Host.Add<OilBottle>(bottle, o => { o.destPos = new Vector3(0.5f, 0.5f, 0); o.ParticlePour = pour; o.AfterRotateMethodName = "Pan_AddOil"; });
 		GameObject patty = Tagged("BeefRaw", new Vector3(-5, -3, 0), false);
 		var cooked = Sprites(4);
 		Host.Add<MoveCookingFood>(patty, m => m.destPos = Vector3.zero);
@@ -144,7 +144,7 @@ public class BurgerTests : Stage
 		Host.Frame();
 		Assert.Contains("BottleRotate", bottle.GetComponent<Animator>().triggers);
 		bottle.SendMessage("AfterRotate");
-		Host.Run(5.5f);
+		Host.Run(6.5f);
 		Assert.Equal(1f, oil.GetComponent<SpriteRenderer>().color.a, 1);
 		Assert.True(stove.CanPressed);
 		Host.Click(Screen(button.transform.position));

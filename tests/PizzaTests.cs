@@ -149,6 +149,10 @@ public class PizzaTests : Stage
 		}
 		Assert.Equal(5, GameDataPizza.PizzaStep1Score);
 		Assert.Equal(5, GameDataPizza.PizzaStep2Score);
+		// The next pizza of the session is graded on its own nine placements.
+		for (int i = 0; i < 9; i++) { GameDataPizza.CaculatePizzaStep1Score(0.08f); GameDataPizza.CaculatePizzaStep2Score(true); }
+		Assert.Equal(5, GameDataPizza.PizzaStep1Score);
+		Assert.Equal(5, GameDataPizza.PizzaStep2Score);
 		Assert.True(hearts.GetComponentInChildren<Canvas>().enabled);
 		Host.Run(6.5f);
 		Assert.Equal(2, GameDataPizza.PizzaHeartStep);

@@ -126,6 +126,16 @@ public class RoundTests : Stage
 	}
 
 	[Fact]
+	public void JiaoZiUnlockOpensTheNextDumpling()
+	{
+		Seed();
+		GameData2.CurrentOrderID = 1;
+		GameData2.UnlockJiaoZiNextLevel(1, 3);
+		Assert.Equal(0L, Sql("select IsLock from tb_jiaozi where ID=2"));
+		Assert.Equal(1L, Sql("select IsLock from tb_baozi where ID=2"));
+	}
+
+	[Fact]
 	public void TimeOutShowsReplay()
 	{
 		Seed();
@@ -139,7 +149,7 @@ public class RoundTests : Stage
 		Assert.Equal("0", board.txt_TimeTotal.GetComponent<Text>().text);
 		Host.Run(3f);
 
-		Assert.Equal("Lose", board.txt_Title.GetComponent<Text>().text);
+		Assert.Equal("Time Out", board.txt_Title.GetComponent<Text>().text);
 		Assert.False(board.btn_Forward.GetComponent<Image>().enabled);
 		Assert.True(board.btn_Replay.GetComponent<ZoomInOut>().enabled);
 		Assert.Equal(0, GameData.GetCoins());

@@ -190,6 +190,8 @@ namespace UnityEngine
 			catch (Exception e) { Debug.Log(e); }
 		}
 
+		internal static void StopAll(MonoBehaviour owner) { foreach (Coroutine c in coroutines) if (c.owner == owner) c.done = true; }
+
 		internal static Coroutine Run(MonoBehaviour owner, IEnumerator routine)
 		{
 			var c = new Coroutine { owner = owner, routine = routine, startFrame = FrameCount };

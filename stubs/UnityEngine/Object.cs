@@ -157,6 +157,11 @@ namespace UnityEngine
 		public MissingReferenceException(string message) : base(message) { }
 	}
 
+	public class UnityException : Exception
+	{
+		public UnityException(string message) : base(message) { }
+	}
+
 	public class Transform : Component
 	{
 		Transform parentTransform;
@@ -211,6 +216,7 @@ namespace UnityEngine
 			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			return Host.Run(this, (IEnumerator)m.Invoke(this, null));
 		}
+		public void StopAllCoroutines() { Host.StopAll(this); }
 	}
 
 	public class YieldInstruction { }

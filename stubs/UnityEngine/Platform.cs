@@ -24,17 +24,23 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { values[key] = value; }
 	}
 
-	/// <summary>Reads "file://path" or "jar:file://archive!/entry" (as archive + entry) from disk; a missing file gives no bytes.</summary>
+	/// <summary>Reads "file://path" or "jar:file://archive!/entry" (as archive + entry) from disk; a missing file gives no bytes.
+	/// As in Unity, the read runs on another thread: bytes stays empty until isDone.</summary>
 	public class WWW
 	{
-		public readonly byte[] bytes;
+		readonly System.Threading.Tasks.Task<byte[]> load;
 		public WWW(string url)
 		{
 			string path = url.StartsWith("jar:") ? url.Substring(4) : url;
 			if (path.StartsWith("file://")) path = path.Substring(7);
 			path = path.Replace("!/", "/");
-			bytes = File.Exists(path) ? File.ReadAllBytes(path) : new byte[0];
+			load = System.Threading.Tasks.Task.Run(async () => {
+				await System.Threading.Tasks.Task.Delay(1);
+				return File.Exists(path) ? File.ReadAllBytes(path) : new byte[0];
+			});
 		}
+		public bool isDone { get { return load.IsCompleted; } }
+		public byte[] bytes { get { return isDone ? load.Result : new byte[0]; } }
 	}
 
 	public static class Debug
@@ -80,7 +86,18 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; set; } = 1280;
+		static int w = 1280;
+		/// <summary>As in Unity, refused in a MonoBehaviour's constructor or field initializer.</summary>
+		public static int width
+		{
+			get
+			{
+				if (new System.Diagnostics.StackTrace().GetFrames().Any(f => f.GetMethod() is System.Reflection.ConstructorInfo c && typeof(MonoBehaviour).IsAssignableFrom(c.DeclaringType)))
+					throw new UnityException("get_width is not allowed to be called from a MonoBehaviour constructor (or instance field initializer), call it in Awake or Start instead.");
+				return w;
+			}
+			set { w = value; }
+		}
 	}
 
 	public static class Resources
