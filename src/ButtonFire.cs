@@ -27,10 +27,10 @@ public class ButtonFire : MonoBehaviour {
     public AudioClip ClipButton;
 
     //笼屉的背景
-    GameObject GameObject1;
+    GameObject goSteamerBackground;
 
     //笼屉
-    GameObject GameObject2;
+    GameObject goSteamer;
 
     //是否可点击
     bool canHit = false;
@@ -52,8 +52,8 @@ public class ButtonFire : MonoBehaviour {
 
     void Start()
     {
-        GameObject1 = GameObject.Find(ObectName1);
-        GameObject2 = GameObject.Find(ObectName2);
+        goSteamerBackground = GameObject.Find(ObectName1);
+        goSteamer = GameObject.Find(ObectName2);
     }
 
     /// <summary>
@@ -115,9 +115,7 @@ public class ButtonFire : MonoBehaviour {
                 //关闭动画
                 Halo.GetComponent<Animator>().enabled = false;
 
-                int v1;
-
-                v1 = GameData2.GetScoreByLevel(GameData2.SpringRollFriedLevel);
+                int pieceScore = GameData2.GetScoreByLevel(GameData2.SpringRollFriedLevel);
 
                 // The fixed z of -9 puts the popup at a set depth, whatever the button's own z.
                 Vector3 position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, -9);
@@ -125,13 +123,13 @@ public class ButtonFire : MonoBehaviour {
                 GameObject go = (GameObject)Instantiate(Resources.Load("AddScore"), position, Quaternion.identity);
                 // Strip "(Clone)" so lookups by name see the prefab's plain name.
                 go.name = go.name.Replace("(Clone)", string.Empty);
-                go.GetComponent<AddScore>().SetScore(v1);
+                go.GetComponent<AddScore>().SetScore(pieceScore);
 
-                // Score gains twice v1 because the same v1 is credited to each of two pieces. For
-                // example, v1 = 3 adds 6 to Score and 3 to each piece.
-                GameData2.Score += (v1 * 2);
-                GameData2.Piece1Score += v1;
-                GameData2.Piece2Score += v1;
+                // Score gains twice pieceScore because the same pieceScore is credited to each of two
+                // pieces. For example, pieceScore = 3 adds 6 to Score and 3 to each piece.
+                GameData2.Score += (pieceScore * 2);
+                GameData2.Piece1Score += pieceScore;
+                GameData2.Piece2Score += pieceScore;
 
                 //播放音效
                 if (ClipButton != null)

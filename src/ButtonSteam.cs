@@ -122,19 +122,19 @@ public class ButtonSteam : MonoBehaviour {
 
                 // The score reuses the fried level, so this button pays out on the same table as
                 // ButtonFire.
-                int v1 = GameData2.GetScoreByLevel(GameData2.SpringRollFriedLevel);
+                int pieceScore = GameData2.GetScoreByLevel(GameData2.SpringRollFriedLevel);
 
                 Vector3 position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, -9);
 
                 GameObject go = (GameObject)Instantiate(Resources.Load("AddScore"), position, Quaternion.identity);
                 go.name = go.name.Replace("(Clone)", string.Empty);
-                go.GetComponent<AddScore>().SetScore(v1);
+                go.GetComponent<AddScore>().SetScore(pieceScore);
 
-                // This is the same split as the fried button: Score gains 2 × v1 and each piece
-                // gains v1.
-                GameData2.Score += (v1 * 2);
-                GameData2.Piece1Score += v1;
-                GameData2.Piece2Score += v1;
+                // This is the same split as the fried button: Score gains 2 × pieceScore and each
+                // piece gains pieceScore.
+                GameData2.Score += (pieceScore * 2);
+                GameData2.Piece1Score += pieceScore;
+                GameData2.Piece2Score += pieceScore;
 
                 //播放音效
                 if (ClipButton != null)

@@ -95,14 +95,14 @@ public class IngrediantDrag : MonoBehaviour {
             if (lastMousePosition != Vector3.zero)
             {
                 Vector3 theDifferenceOfPos = Camera.main.ScreenToWorldPoint(Input.mousePosition) - lastMousePosition;     //上次移动的最后位置，距离现在的鼠标位置有多远
-                Vector3 originalPos = GameObject.Find(whowasclicked).transform.position + theDifferenceOfPos;
-                GameObject.Find(whowasclicked).transform.position = new Vector3(originalPos.x, originalPos.y, originalPos.z);
+                Vector3 newPos = GameObject.Find(whowasclicked).transform.position + theDifferenceOfPos;
+                GameObject.Find(whowasclicked).transform.position = new Vector3(newPos.x, newPos.y, newPos.z);
             }
 
             lastMousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
             // One distance per target point, with the parent at index 0 left out.
-            float[] flots = new float[targetPoints.Length - 1];
+            float[] distances = new float[targetPoints.Length - 1];
             float SmallestDistance = 0;
             int stars = 0;
 
@@ -110,10 +110,10 @@ public class IngrediantDrag : MonoBehaviour {
 
             for (int i = 1; i < targetPoints.Length; i++)
             {
-                flots[i - 1] = Vector2.Distance(this.transform.position, targetPoints[i].transform.position);
+                distances[i - 1] = Vector2.Distance(this.transform.position, targetPoints[i].transform.position);
             }
 
-            SmallestDistance = GetShortestDistance(flots);
+            SmallestDistance = GetShortestDistance(distances);
             stars = GetStars(SmallestDistance);
 
 
@@ -138,14 +138,14 @@ public class IngrediantDrag : MonoBehaviour {
                 return;
             }
 
-            float[] flots = new float[targetPoints.Length - 1];
+            float[] distances = new float[targetPoints.Length - 1];
             float SmallestDistance = 0;
             int stars = 0;
             for (int i = 1; i < targetPoints.Length; i++)
             {
-                flots[i - 1] = Vector2.Distance(this.transform.position, targetPoints[i].transform.position);
+                distances[i - 1] = Vector2.Distance(this.transform.position, targetPoints[i].transform.position);
             }
-            SmallestDistance = GetShortestDistance(flots);
+            SmallestDistance = GetShortestDistance(distances);
             // Inside MinDistance the piece stays where it was dropped. It is parented to the
             // pizza, stops dragging, and loses its tag so the raycast no longer picks it up.
             if (SmallestDistance <= MinDistance)
@@ -175,53 +175,53 @@ public class IngrediantDrag : MonoBehaviour {
     /// </summary>
     int GetStars(float distance)
     {
-        int targetCount =0;
+        int stars =0;
 
         if ((distance <= MinDistance) && (distance > MinDistance * 0.8f))
         {
-            targetCount = 1;
+            stars = 1;
         }
         else if ((distance <= MinDistance * 0.8f) && (distance > MinDistance * 0.6f))
         {
-            targetCount = 2;
+            stars = 2;
         }
         else if ((distance <= MinDistance * 0.6f) && (distance > MinDistance * 0.4f))
         {
-            targetCount = 3;
+            stars = 3;
         }
         else if ((distance <= MinDistance * 0.4f) && (distance > MinDistance * 0.2f))
         {
-            targetCount = 4;
+            stars = 4;
         }
         else if ((distance <= MinDistance * 0.2f) && (distance > 0f))
         {
-            targetCount = 5;
+            stars = 5;
         }
         else
         {
-            targetCount =0;
+            stars =0;
         }
 
-        return targetCount;
+        return stars;
       }
 
     /// <summary>
-    /// Returns the smallest value. The array must not be empty, or flotNum[0] throws; that happens
+    /// Returns the smallest value. The array must not be empty, or distances[0] throws; that happens
     /// when the target parent has no children.
     /// </summary>
-    float GetShortestDistance(float[] flotNum)
+    float GetShortestDistance(float[] distances)
     {
-        float maxValue = flotNum[0];
-        float shortestValue = flotNum[0];  
-        for(int i=1;i<flotNum.Length;i++)
+        float maxValue = distances[0];
+        float shortestValue = distances[0];  
+        for(int i=1;i<distances.Length;i++)
         {
-            if(flotNum[i]>maxValue)
+            if(distances[i]>maxValue)
             {
-                maxValue = flotNum[i];
+                maxValue = distances[i];
             }
-            if (flotNum[i] < shortestValue)
+            if (distances[i] < shortestValue)
             {
-                shortestValue = flotNum[i];
+                shortestValue = distances[i];
             }     
         }
         return shortestValue;

@@ -264,8 +264,8 @@ public class KetchupBottle : MonoBehaviour {
             Destroy(particles, 2);
 
             // Removes every object tagged "Particles" in the scene, not only this bottle's spots.
-            GameObject[] goHearts = GameObject.FindGameObjectsWithTag("Particles");
-            foreach (GameObject item in goHearts)
+            GameObject[] sauceSpots = GameObject.FindGameObjectsWithTag("Particles");
+            foreach (GameObject item in sauceSpots)
             {
                 Destroy(item);
             }

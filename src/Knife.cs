@@ -93,10 +93,10 @@ public class Knife : MonoBehaviour
 			// After release, a knife within DistanceMin of the current pose snaps back onto it,
 			// and a knife farther away counts as a cut. With DistanceMin 4, a 3 unit drag snaps
 			// back and a 5 unit drag cuts.
-			var dicDist = Vector3.Distance(CutPoses[currentCutIndex],gameObject.transform.position);
-			Debug.Log(dicDist);
+			var distanceToCut = Vector3.Distance(CutPoses[currentCutIndex],gameObject.transform.position);
+			Debug.Log(distanceToCut);
 
-			if(dicDist < DistanceMin)
+			if(distanceToCut < DistanceMin)
 			{
 				gameObject.transform.position = CutPoses[currentCutIndex];
 			}

@@ -76,10 +76,10 @@ public class MovingObject : MonoBehaviour {
 			if (lastMousePosition != Vector3.zero) {
 				// Lerp by deltaTime makes the object trail the pointer: last (0,0), now (6,0), dt
 				// 1/60 gives (0.1,0).
-				var delta = Vector3.Lerp (lastMousePosition, 
+				var newPos = Vector3.Lerp (lastMousePosition, 
 					Camera.main.ScreenToWorldPoint (Input.mousePosition), Time.deltaTime);
-				delta = new Vector3 (delta.x, delta.y, gameObject.transform.position.z);
-				gameObject.transform.position = delta;
+				newPos = new Vector3 (newPos.x, newPos.y, gameObject.transform.position.z);
+				gameObject.transform.position = newPos;
 			}
 			lastMousePosition = (Camera.main.ScreenToWorldPoint (Input.mousePosition));
 		} else {

@@ -170,8 +170,8 @@ public class SauseBottle : MonoBehaviour
 
 			// This value is a distance. Spots appear only while the nozzle is within
 			// DistanceBetween2Points of TargetPoint.
-			var position = Vector3.Distance(TargetPoint.transform.position,SauseBottlePoint.transform.position);
-			if(position > DistanceBetween2Points) return;
+			var distanceToTarget = Vector3.Distance(TargetPoint.transform.position,SauseBottlePoint.transform.position);
+			if(distanceToTarget > DistanceBetween2Points) return;
 
 
 			// Spots sit at a fixed z of -3.40.

@@ -61,7 +61,7 @@ public class SliceManager : MonoBehaviour
 
 	public GameObject AddScore2;
 	
-	private int i;
+	private int sliceTimes;
 
 	public GameObject UI_Heart;
 	public GameObject UI_Next;
@@ -155,7 +155,7 @@ public class SliceManager : MonoBehaviour
 
 		bool sameDirection ()
 		{
-		string sd = string.Empty;
+		string direction = string.Empty;
 				// Reduces the movement to its dominant axis, and a tie counts as vertical. This
 				// zeroes one fingerSegment component for the rest of the frame.
 				if (Mathf.Abs (fingerSegmentX) > Mathf.Abs (fingerSegmentY)) {
@@ -169,22 +169,22 @@ public class SliceManager : MonoBehaviour
 		{
 			if(fingerSegmentY >0)
 			{
-				sd = "up";
+				direction = "up";
 			}
 			else
 			{
-				sd = "down";
+				direction = "down";
 			}
 		}
 		else if(fingerSegmentY == 0)
 		{
 			if(fingerSegmentX >0)
 			{
-				sd = "right";
+				direction = "right";
 			}
 			else
 			{
-				sd = "left";
+				direction = "left";
 			}
 		}
 
@@ -193,13 +193,13 @@ public class SliceManager : MonoBehaviour
 
 		// Returns true while the direction holds or on the first segment of a press. A reversal
 		// returns false, and that is what counts as a saw stroke.
-		if(sd == slideDirectioin || string.IsNullOrEmpty(slideDirectioin))
+		if(direction == slideDirectioin || string.IsNullOrEmpty(slideDirectioin))
 		{
-			slideDirectioin = sd;
+			slideDirectioin = direction;
 			return true;
 		}
 
-		slideDirectioin = sd;
+		slideDirectioin = direction;
 		return false;
 	}
 
@@ -207,11 +207,11 @@ public class SliceManager : MonoBehaviour
 		{
 		// Only 3 of the 80 possible values hit, a 3.75% chance.
 		int weights = 80;
-		List<int> ii = new List<int>(){1,41,71};
+		List<int> hitValues = new List<int>(){1,41,71};
 		
 				int random = UnityEngine.Random.Range(0,weights);
 		
-		if(ii.Contains(random))
+		if(hitValues.Contains(random))
 		{
 				return true;
 		}
@@ -244,31 +244,31 @@ public class SliceManager : MonoBehaviour
 				int times = 0;
 				// With BestSliceCount 50, the bands are 0–9 slices for 1 point and 2 pieces, 10–19
 				// for 2 and 4, 20–29 for 3 and 8, 30–39 for 4 and 12, and 40 or more for 5 and 15.
-				if(i >= 0*BestSliceCount && i < 0.2f*BestSliceCount )
+				if(sliceTimes >= 0*BestSliceCount && sliceTimes < 0.2f*BestSliceCount )
 				{
 					tempScore = 1;
 					times = 2;
 
 				}
-				else if(i >= 0.2f*BestSliceCount && i < 0.4f*BestSliceCount )
+				else if(sliceTimes >= 0.2f*BestSliceCount && sliceTimes < 0.4f*BestSliceCount )
 				{
 					
 					tempScore = 2;
 					times = 4;
 				}
-				else if(i >= 0.4f*BestSliceCount && i < 0.6f*BestSliceCount )
+				else if(sliceTimes >= 0.4f*BestSliceCount && sliceTimes < 0.6f*BestSliceCount )
 				{
 					
 					tempScore = 3;
 					times = 8;
 				}
-				else if(i >= 0.6f*BestSliceCount && i < 0.8f*BestSliceCount )
+				else if(sliceTimes >= 0.6f*BestSliceCount && sliceTimes < 0.8f*BestSliceCount )
 				{
 
 					tempScore = 4;
 					times = 12;
 				}
-				else if(i >= 0.8f*BestSliceCount && i < 1f*BestSliceCount )
+				else if(sliceTimes >= 0.8f*BestSliceCount && sliceTimes < 1f*BestSliceCount )
 				{
 					
 					tempScore = 5;
@@ -365,7 +365,7 @@ public class SliceManager : MonoBehaviour
 
 										SoundManager.instance.PlaySingle2 (ClipsSplash [0]);
 
-										i ++;
+										sliceTimes ++;
 										
 										Vector2 direction;
 										if (slideDirectioin == "right")
@@ -392,7 +392,7 @@ public class SliceManager : MonoBehaviour
 						GameObject sliceCount = GameObject.Instantiate (SliceCount, SliceCountPos, Quaternion.identity) as GameObject;
 										sliceCount.GetComponent<Rigidbody2D> ().AddForce (direction * ((float)UnityEngine.Random.Range (40, 100)));
 										
-										sliceCount.GetComponent<TextMesh> ().text = "+ " + i.ToString ();
+										sliceCount.GetComponent<TextMesh> ().text = "+ " + sliceTimes.ToString ();
 										
 					
 					
@@ -434,7 +434,7 @@ public class SliceManager : MonoBehaviour
 
 				Froze = false;
 				TotalSeconds = 0;
-				i = 0;
+				sliceTimes = 0;
 				pause = true;
 				Enter = false;
 				Within = false;

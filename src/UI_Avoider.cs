@@ -13,7 +13,7 @@ public class UI_Avoider : MonoBehaviour
     {
         // Needs a direct child named "EventSystem". Without it FindChild gives null and
         // GetComponent throws.
-        var contentcanvas = gameObject.transform.FindChild("EventSystem").GetComponent<EventSystem>();
+        var eventSystem = gameObject.transform.FindChild("EventSystem").GetComponent<EventSystem>();
         Transform[] children = this.GetComponentsInChildren<Transform>();
         foreach (var child in children)
         {
@@ -21,7 +21,7 @@ public class UI_Avoider : MonoBehaviour
             if (item)
             {
                 //Create the PointerEventData for the EventSystem
-                PointerEventData ped = new PointerEventData(contentcanvas);
+                PointerEventData ped = new PointerEventData(eventSystem);
 
                 //Set required parameters, in this case, mouse position
                 ped.pressPosition = Input.mousePosition;

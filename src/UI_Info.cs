@@ -11,13 +11,13 @@ public class UI_Info : MonoBehaviour {
 	public GameObject btnSetting;
 	public AudioClip clip;
 
-	private AndroidJavaObject ajc;
+	private AndroidJavaObject currentActivity;
 
 	// Use this for initialization
 	void Start () {
-		AndroidJavaClass ajp = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		// The activity is cached once for SendEmail and RateUs.
-		ajc = ajp.GetStatic<AndroidJavaObject> ("currentActivity");
+		currentActivity = unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity");
 	}
 	
 	// Update is called once per frame
@@ -26,11 +26,11 @@ public class UI_Info : MonoBehaviour {
 	}
 
 	public void SendEmail() {
-		ajc.Call("SendEmail", "support@studio.example");
+		currentActivity.Call("SendEmail", "support@studio.example");
 	}
 
 	public void RateUs() {
-		ajc.Call("RateUs", "", "com.DranoRen.Pizza");
+		currentActivity.Call("RateUs", "", "com.DranoRen.Pizza");
 	}
 
 	public void Back() {
