@@ -43,9 +43,9 @@ public class BBQStabManager : MonoBehaviour {
         //Start instantiate
         var stick = Instantiate(BBQStab[Step]);
         stick.GetComponent<StabHead>().Step = Step;
-        var emitter = Instantiate(Emitter[Step]);
+        Instantiate(Emitter[Step]);
 
-        var tipsBoard = Instantiate(TipsBoard[GameDataPizza.FlavorID]);
+        Instantiate(TipsBoard[GameDataPizza.FlavorID]);
 
         Step++;
     }

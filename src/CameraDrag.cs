@@ -16,7 +16,6 @@ public class CameraDrag : MonoBehaviour {
         if (Event.current.type == EventType.MouseDrag)
         {
             float X_axispos = Input.GetAxis("Mouse X");
-            float Y_axispos = Input.GetAxis("Mouse Y");
 
             // Only X moves. The camera goes opposite the pointer, so the scene follows the drag.
             transform.Translate(new Vector3(-X_axispos, 0, 0) * Time.deltaTime * 80);

@@ -346,8 +346,7 @@ public class GameData2 : MonoBehaviour {
 			
 		}
 		DbAccess db =new DbAccess("URI=file:" + DBPath );
-		string tableName;
-		tableName = "tb_jiaozi";
+		string tableName = "tb_jiaozi";
 		
 		
 		int targetOrderID = orderID+1;

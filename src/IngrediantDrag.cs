@@ -211,14 +211,9 @@ public class IngrediantDrag : MonoBehaviour {
     /// </summary>
     float GetShortestDistance(float[] distances)
     {
-        float maxValue = distances[0];
         float shortestValue = distances[0];  
         for(int i=1;i<distances.Length;i++)
         {
-            if(distances[i]>maxValue)
-            {
-                maxValue = distances[i];
-            }
             if (distances[i] < shortestValue)
             {
                 shortestValue = distances[i];

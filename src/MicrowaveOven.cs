@@ -86,7 +86,7 @@ public class MicrowaveOven : MonoBehaviour {
     void AfterOvenClose()
     {
         Instantiate(TipTime);
-        GameObject goClick = Instantiate(TipClick, new Vector3(3f,-3f,3f), Quaternion.identity) as GameObject;
+        Instantiate(TipClick, new Vector3(3f,-3f,3f), Quaternion.identity);
     }
 
 

@@ -43,7 +43,7 @@ public class PancakeTuner : MonoBehaviour
      	{
           	RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero); // 将射线投射到指定位置，并返回该位置的信息
           	// Only colliders tagged with a name containing "Ingrediant" start a drag.
-          	if(hit.collider != null && hit.collider.tag.Contains("Ingrediant").ToString() == "True") // 如果命中物体
+          	if(hit.collider != null && hit.collider.tag.Contains("Ingrediant")) // 如果命中物体
           	{
                 	isMouseDown = true;
                 	whowasclicked = hit.collider.name;

@@ -390,7 +390,7 @@ public class SliceManager : MonoBehaviour
 										}
 					
 						GameObject sliceCount = GameObject.Instantiate (SliceCount, SliceCountPos, Quaternion.identity) as GameObject;
-										sliceCount.GetComponent<Rigidbody2D> ().AddForce (direction * ((float)UnityEngine.Random.Range (40, 100)));
+										sliceCount.GetComponent<Rigidbody2D> ().AddForce (direction * UnityEngine.Random.Range (40, 100));
 										
 										sliceCount.GetComponent<TextMesh> ().text = "+ " + sliceTimes.ToString ();
 										

@@ -77,7 +77,7 @@ public class UI_CookPercentage : MonoBehaviour
         CurrentCookTimes++;
         // For example 5 taps against a target of 8 gives 0.625. Going past the target gives more
         // than 1.
-        float targetFill = (float)CurrentCookTimes / CooksTimes[CurrentCookStep];
+        float targetFill = CurrentCookTimes / CooksTimes[CurrentCookStep];
         TimeBarMask.GetComponent<Image>().fillAmount = targetFill;
 
     }
@@ -123,7 +123,7 @@ public class UI_CookPercentage : MonoBehaviour
 
     void CalculateScore()
     {
-        float targetFill = (float)CurrentCookTimes / CooksTimes[CurrentCookStep];
+        float targetFill = CurrentCookTimes / CooksTimes[CurrentCookStep];
         // Overshooting scores lowest. 7/8=0.875 gives 1, 6/8=0.75 gives 3, 5/8=0.625 gives 2.
         if (targetFill > 0.84f)
         {

@@ -82,7 +82,7 @@ public class UI_Heart : MonoBehaviour {
 
         //进度条动画
         float currentFill = imgFill.fillAmount;
-        float targetFill = (float)score / GameDataPizza.TotalScore;
+        float targetFill = score / GameDataPizza.TotalScore;
 
         // Steps of 0.02 every 0.07 seconds, so 0 to 0.6 takes about 30 steps, around 2.1 seconds.
         // The fill never goes down, and it stays at or below targetFill. The wait uses scaled

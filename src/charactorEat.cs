@@ -97,10 +97,9 @@ public class charactorEat : MonoBehaviour {
 	public void afterEat()
 	{
 		sushiCount++;
-		int score = 0;
 		// Rounded average of the three step scores. 3, 3, 2 gives 2.67, which rounds to 3 and is
 		// good. 3, 2, 2 gives 2.33, which rounds to 2 and is bad.
-		score = Mathf.RoundToInt(((float)GameDataPizza.PizzaStep1Score + (float)GameDataPizza.PizzaStep2Score + (float)GameDataPizza.PizzaStep3Score)/3f);
+		int score = Mathf.RoundToInt((GameDataPizza.PizzaStep1Score + GameDataPizza.PizzaStep2Score + GameDataPizza.PizzaStep3Score)/3f);
 		Debug.Log("scores" + score);
 		if(score >= 3){
 			StartCoroutine(tasteGood());
@@ -128,7 +127,7 @@ public class charactorEat : MonoBehaviour {
 		 yield return new WaitForSeconds(0.5f);
 		
 		if(goGood!=null){
-			GameObject ef = Instantiate(goGood)as GameObject;
+			Instantiate(goGood);
 		}
 		
 		// The integer Random.Range excludes its maximum, so any clip can be picked. The array must
@@ -147,7 +146,7 @@ public class charactorEat : MonoBehaviour {
 		SoundManager.instance.PlayChannel2(clipsTasteBad[Random.Range(0,clipsTasteBad.Length)]);
 		
 		if(goBad!=null){
-			GameObject ef = Instantiate(goBad)as GameObject;
+			Instantiate(goBad);
 		}
 		
 	}
