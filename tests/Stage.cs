@@ -32,7 +32,7 @@ public abstract class Stage : IDisposable
 		});
 	}
 
-	/// <summary>The boot scene's seeders fill Game.db, as in the boot job.</summary>
+	/// <summary>The boot scene's seeders fill Game.db, as they do at start-up.</summary>
 	protected void Seed()
 	{
 		GameObject go = new GameObject("DataBase");
